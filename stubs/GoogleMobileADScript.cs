@@ -1,0 +1,35 @@
+// Plain stand-in of the ad script and its ad service (no network here): it only records and prints what
+// would be shown.
+using UnityEngine;
+
+public class GoogleMobileADScript : MonoBehaviour
+{
+	public class Banner
+	{
+		public bool shown;
+
+		public void Show()
+		{
+			shown = true;
+			Debug.Log("[ad] banner shown");
+		}
+
+		public void Hide()
+		{
+			shown = false;
+			Debug.Log("[ad] banner hidden");
+		}
+	}
+
+	readonly Banner banner = new Banner();
+
+	public int interstitials;
+
+	public Banner GetBanner() { return banner; }
+
+	public void ShowInterstitial()
+	{
+		interstitials++;
+		Debug.Log("[ad] interstitial shown");
+	}
+}
