@@ -42,7 +42,7 @@ public class EnemyController : MonoBehaviour
 
 	private float Org_fire;
 
-	private void Start()
+	private void Awake()
 	{
 		this.weaponPoint = base.transform.FindChild("Weapon").FindChild("weaponPoint");
 		this.weaponTarget = base.transform.FindChild("Weapon").FindChild("weaponTarget");
@@ -54,7 +54,7 @@ public class EnemyController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The timer compares against Org_fire, captured in Start, so later changes to FireCoolDown are
+	/// The timer compares against Org_fire, captured in Awake, so later changes to FireCoolDown are
 	/// ignored. Move runs only while the game is not over.
 	/// </summary>
 	private void Update()

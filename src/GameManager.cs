@@ -47,8 +47,7 @@ public class GameManager : Singleton<GameManager>
 	{
 
 		center.AddEventHandler(name, handler);
-		// Dictionary.Add throws if the same name is registered twice through this manager.
-		handlers.Add(name, handler);
+		handlers[name] = handlers.ContainsKey(name) ? handlers[name] + handler : handler;
 	}
 
 	public void RemoveEventHandler(string name, EventHandler handler)

@@ -102,6 +102,7 @@ public class Parabola : MonoBehaviour {
 
 	public void setMove(float x,  float y){
 		m_time = 0;
+		m_ori = this.transform.position;
 		Target.x = x;
 		Target.y = y;
 		
