@@ -74,7 +74,7 @@ namespace UnityEngine
 	/// <summary>Ints kept in a small text file, read on first use and written by Save.</summary>
 	public static class PlayerPrefs
 	{
-		internal static string file = "PlayerPrefs.txt";
+		internal static string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
 
 		internal static Dictionary<string, int> values;
 

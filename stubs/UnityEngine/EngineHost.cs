@@ -164,7 +164,7 @@ namespace UnityEngine
 		{
 			o.destroyed = true;
 			GameObject g = o as GameObject;
-			if (g == null)
+			if (!(o is GameObject))
 			{
 				((Component)o).gameObject.components.Remove((Component)o);
 				return;
