@@ -25,6 +25,12 @@ public class GoogleMobileADScript : MonoBehaviour
 
 	public int interstitials;
 
+	/// <summary>The ad script creates and shows its banner at start.</summary>
+	void Start()
+	{
+		banner.Show();
+	}
+
 	public Banner GetBanner() { return banner; }
 
 	public void ShowInterstitial()

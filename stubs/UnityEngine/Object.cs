@@ -128,7 +128,8 @@ namespace UnityEngine
 		{
 			this.name = name;
 			all.Add(this);
-			transform = (Transform)AddComponent(typeof(Transform));
+			transform = new Transform { gameObject = this };
+			components.Add(transform);
 		}
 
 		public bool activeSelf { get { return active; } }
