@@ -163,12 +163,12 @@ namespace UnityEngine
 		internal static void Kill(Object o)
 		{
 			o.destroyed = true;
-			GameObject g = o as GameObject;
 			if (!(o is GameObject))
 			{
 				((Component)o).gameObject.components.Remove((Component)o);
 				return;
 			}
+			GameObject g = (GameObject)o;
 			GameObject.all.Remove(g);
 			foreach (Component c in g.components)
 				c.destroyed = true;
