@@ -77,7 +77,7 @@ namespace UnityEngine
 				else
 					Send(t.owner, t.method);
 			}
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 				if (b.started && Live(b))
 					Send(b, "LateUpdate");
 			Triggers();
