@@ -52,7 +52,8 @@ namespace UnityEngine
 			float nearest = distance;
 			foreach (Collider2D c in EngineHost.Colliders(false))
 			{
-				float mx = origin.x - c.transform.position.x, my = origin.y - c.transform.position.y;
+				Vector3 p = c.transform.position;
+				float mx = origin.x - p.x, my = origin.y - p.y;
 				float b = mx * d.x + my * d.y, e = mx * mx + my * my - c.radius * c.radius, disc = b * b - e, t = 0f;
 				if (e > 0f)
 				{

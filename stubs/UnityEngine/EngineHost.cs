@@ -116,15 +116,15 @@ namespace UnityEngine
 		static void Triggers()
 		{
 			List<Collider2D> cs = Colliders(true);
+			Vector3[] at = cs.ConvertAll(c => c.transform.position).ToArray();
 			HashSet<KeyValuePair<Collider2D, Collider2D>> now = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
 			List<KeyValuePair<Collider2D, Collider2D>> begun = new List<KeyValuePair<Collider2D, Collider2D>>();
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++)
 				{
-					Vector3 a = cs[i].transform.position, b = cs[j].transform.position;
-					float r = cs[i].radius + cs[j].radius;
+					float r = cs[i].radius + cs[j].radius, dx = at[i].x - at[j].x, dy = at[i].y - at[j].y;
 					KeyValuePair<Collider2D, Collider2D> pair = new KeyValuePair<Collider2D, Collider2D>(cs[i], cs[j]);
-					if ((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) < r * r && now.Add(pair) && !touching.Contains(pair))
+					if (dx * dx + dy * dy < r * r && now.Add(pair) && !touching.Contains(pair))
 						begun.Add(pair);
 				}
 			touching = now;
