@@ -60,9 +60,10 @@ public class Parabola : MonoBehaviour {
 			
 			m_len = Target.x - m_ori.x;
 			
-			// y is zero at t=0 and at t=|m_len|/Speed, exactly when x has covered m_len. Example:
-			// m_len=4, Speed=2 gives landing at t=2, offset -0.5*G at t=1.
-			float y = 0.5f * G * ( m_time * m_time - Mathf.Abs(m_len) * m_time / Speed);
+			// The arc term is zero at t=0 and at t=|m_len|/Speed, exactly when x has covered m_len,
+			// and the last term climbs to Target.y by then. Example: m_len=4, Speed=2 gives landing
+			// at t=2, arc offset -0.5*G at t=1.
+			float y = 0.5f * G * ( m_time * m_time - Mathf.Abs(m_len) * m_time / Speed) + (Target.y - m_ori.y) * m_time * Speed / Mathf.Abs(m_len);
 			float x = Mathf.Sign(m_len) * Speed * m_time;
 			
 			this.transform.position = m_ori + new Vector3(x , y , 0);
@@ -72,9 +73,10 @@ public class Parabola : MonoBehaviour {
 			
 			m_time += Time.deltaTime;
 			
-			// Stops on height alone, within 0.2 of Target.y.
-			if (  Mathf.Abs(  this.transform.position.y - Target.y ) < 0.2f  )
+			// Stops once x has covered m_len, on the target.
+			if (  m_time * Speed >= Mathf.Abs(m_len)  )
 			{
+				this.transform.position = new Vector3(Target.x, Target.y, m_ori.z);
 				this.isMove = false;
 				
 				this.runExploder();

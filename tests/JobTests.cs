@@ -273,7 +273,11 @@ public class JobTests : GameTest
 		Assert.Equal(2f, bomb.Target.x, 1);
 		PlayUntil(() => !bomb.gameObject.activeSelf);
 		Assert.True(Effect("Explosion").isPlaying);
-		Assert.Equal(-0.2f, Effect("Explosion").transform.position.y, 0);
+		Assert.Equal(2f, Effect("Explosion").transform.position.x, 1);
+		Assert.Equal(-0.2f, Effect("Explosion").transform.position.y, 1);
+		Scenes.Touch(new Vector3(0f, Find("BossWeapon").position.y, 0f), true);
+		Scenes.Play(0.1f);
+		Assert.True(bomb.gameObject.activeSelf);
 		Assert.True(boss.position.x > bossX);
 		bomb.SetXEuler(30f, 1f);
 		Assert.Equal(Quaternion.Euler(new Vector3(30f, 180f, 0f)).y, bomb.transform.GetChild(0).localRotation.y, 4);
