@@ -36,7 +36,7 @@ public class GameManager : Singleton<GameManager>
 		center = NotificationCenter.GetInstance();
 		bestScore=PlayerPrefs.GetInt("best",0);
 	}
-	void Destroy()
+	void OnDestroy()
 	{
 		foreach (KeyValuePair<string, EventHandler> kvp in handlers)
 		{
@@ -54,7 +54,7 @@ public class GameManager : Singleton<GameManager>
 	{
 
 		center.RemoveEventHandler(name, handler);
-		handlers.Remove(name);
+		handlers[name] -= handler;
 	}
 
 	// Use this for initialization

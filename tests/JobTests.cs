@@ -25,10 +25,14 @@ public class JobTests : GameTest
 	{
 		Transform hero = Find("Hero");
 		GameManager game = Game;
+		game.addScore(5);
 		Find("Retry").GetComponent<NGUI_SceneButton>().Clicked();
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.True(hero == null);
 		Assert.NotSame(game, Game);
+		NotificationCenter.GetInstance().PostNotification("GameOver");
+		Assert.False(game.isGameOver);
+		Assert.Equal(0, PlayerPrefs.GetInt("best", 0));
 		Find("Exit").GetComponent<NGUI_SceneButton>().Clicked();
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.NotNull(GameObject.Find("Play"));

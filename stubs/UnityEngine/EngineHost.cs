@@ -171,7 +171,11 @@ namespace UnityEngine
 			GameObject g = (GameObject)o;
 			GameObject.all.Remove(g);
 			foreach (Component c in g.components)
+			{
 				c.destroyed = true;
+				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
+					Send((MonoBehaviour)c, "OnDestroy");
+			}
 			foreach (Transform child in g.transform.children.ToArray())
 				Kill(child.gameObject);
 			g.transform.SetParent(null);
