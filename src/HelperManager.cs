@@ -33,9 +33,8 @@ public class HelperManager : Singleton<HelperManager>
 		if (!GameManager.Instance.isGameOver)
 		{
 			helperTimerValue += Time.deltaTime;
-			// Truncates to whole seconds; 0.066 makes the bar full after about 15 seconds, so it
-			// matches CreateHelpTime only near that value.
-			HelperTimer.value =(int)helperTimerValue*0.066f ; 
+			// Truncates to whole seconds; the bar is full at CreateHelpTime.
+			HelperTimer.value =(int)helperTimerValue/(float)CreateHelpTime ; 
 
 			timeLaber.text= (CreateHelpTime - (int)helperTimerValue).ToString()+" sec";
 			// The timer pauses at game over and resets after each spawn.

@@ -216,7 +216,7 @@ public class JobTests : GameTest
 		HelperManager.Instance.enabled = true;
 		Scenes.Play(2.05f);
 		Assert.Equal("3 sec", Text("HelperTimeLabel"));
-		Assert.Equal(2 * 0.066f, Find("HelperTimer").GetComponent<UIProgressBar>().value, 4);
+		Assert.Equal(2f / 5f, Find("HelperTimer").GetComponent<UIProgressBar>().value, 4);
 		Scenes.Play(3f);
 		Assert.Same(SoundManager.Instance.ToolCreateSound, Source("OtherSound").clip);
 		HelperController helper = All<HelperController>().Single(h => h.isHelper);
