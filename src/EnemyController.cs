@@ -42,6 +42,8 @@ public class EnemyController : MonoBehaviour
 
 	private float Org_fire;
 
+	private float SpawnHealth;
+
 	private void Awake()
 	{
 		this.weaponPoint = base.transform.FindChild("Weapon").FindChild("weaponPoint");
@@ -82,7 +84,7 @@ public class EnemyController : MonoBehaviour
 		this.BloodSprite.localScale = new Vector3(1f, 1f, 1f);
 		this.disPadding = padding;
 		this.MoveSpeed = this.Org_Speed + (float)Singleton<GameManager>.Instance.Stronger * 0.15f;
-		this.CurrentHealth = this.HealthMax + (float)(20 * (Singleton<GameManager>.Instance.Stronger - 1));
+		this.CurrentHealth = this.SpawnHealth = this.HealthMax + (float)(20 * (Singleton<GameManager>.Instance.Stronger - 1));
 	}
 
 	public void Recycle()
@@ -150,9 +152,9 @@ public class EnemyController : MonoBehaviour
 		}
 		else
 		{
-			// The health bar width is the fraction of HealthMax left. For example, 75 of 100 gives
-			// a scale of 0.75.
-			this.HealthPadding = this.CurrentHealth * 100f / this.HealthMax * 0.01f;
+			// The health bar width is the fraction of this spawn's health left. For example, 75 of
+			// 100 gives a scale of 0.75.
+			this.HealthPadding = this.CurrentHealth * 100f / this.SpawnHealth * 0.01f;
 			this.BloodSprite.localScale = new Vector3(this.HealthPadding, 1f, 1f);
 		}
 	}

@@ -403,7 +403,7 @@ public class JobTests : GameTest
 		Scenes.Play(0.04f);
 		Assert.Equal(0.6f + 0.45f, enemy.MoveSpeed, 3);
 		enemy.Hitted(50f);
-		Assert.Equal(0.75f, enemy.BloodSprite.localScale.x, 3);
+		Assert.Equal(30f / 80f, enemy.BloodSprite.localScale.x, 3);
 	}
 
 	[Fact]
