@@ -118,9 +118,9 @@ public class EnemyController : MonoBehaviour
 			else
 			{
 				this.isLockedHero = true;
-				// 57.29578 converts radians to degrees. Atan gives only -90..90, so the branch
+				// Atan gives only -90..90, so the branch
 				// below mirrors the aim when the hero is to the left.
-				this.RotatePadding = 57.29578f * Mathf.Atan((this.TargetHero.position.y - this.WeaponItem.position.y) / (this.TargetHero.position.x - this.WeaponItem.position.x));
+				this.RotatePadding = Mathf.Rad2Deg * Mathf.Atan((this.TargetHero.position.y - this.WeaponItem.position.y) / (this.TargetHero.position.x - this.WeaponItem.position.x));
 				if (this.WeaponItem.position.x > this.TargetHero.position.x)
 				{
 					this.RotatePadding = 180f - this.RotatePadding;

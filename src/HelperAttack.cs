@@ -68,7 +68,7 @@ public class HelperAttack : MonoBehaviour
 				{
 					// Atan only covers -90 to 90 degrees; for targets to the left the angle is
 					// mirrored and the gun flipped 180 on X so it is not drawn upside down.
-					RotatePadding= 57.29578f *Mathf.Atan((hit.point.y -weaponItem.position.y)/(hit.point.x -weaponItem.position.x));
+					RotatePadding= Mathf.Rad2Deg *Mathf.Atan((hit.point.y -weaponItem.position.y)/(hit.point.x -weaponItem.position.x));
 					
 					if (weaponItem.position.x >hit.point.x)
 					{
@@ -96,7 +96,7 @@ public class HelperAttack : MonoBehaviour
 				}
 				else
 				{
-					RotatePadding= 57.29578f *Mathf.Atan((lockedEnemy.position.y -weaponItem.position.y)/(lockedEnemy.position.x -weaponItem.position.x));
+					RotatePadding= Mathf.Rad2Deg *Mathf.Atan((lockedEnemy.position.y -weaponItem.position.y)/(lockedEnemy.position.x -weaponItem.position.x));
 					
 					if (weaponItem.position.x >lockedEnemy.position.x)
 					{

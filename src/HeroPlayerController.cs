@@ -75,9 +75,8 @@ public class HeroPlayerController : Singleton<HeroPlayerController>
 			
 			if (hit.collider!=null&&hit.transform.tag =="Enemy")
 			{
-				// 57.29578 converts radians to degrees; targets on the left mirror the angle and
-				// flip the gun on X.
-				RotatePadding= 57.29578f *Mathf.Atan((hit.point.y -weaponItem.position.y)/(hit.point.x -weaponItem.position.x));
+				// Targets on the left mirror the angle and flip the gun on X.
+				RotatePadding= Mathf.Rad2Deg *Mathf.Atan((hit.point.y -weaponItem.position.y)/(hit.point.x -weaponItem.position.x));
 				
 				if (weaponItem.position.x >hit.point.x)
 				{
@@ -104,7 +103,7 @@ public class HeroPlayerController : Singleton<HeroPlayerController>
 			}
 			else
 			{
-				RotatePadding= 57.29578f *Mathf.Atan((lockedEnemy.position.y -weaponItem.position.y)/(lockedEnemy.position.x -weaponItem.position.x));
+				RotatePadding= Mathf.Rad2Deg *Mathf.Atan((lockedEnemy.position.y -weaponItem.position.y)/(lockedEnemy.position.x -weaponItem.position.x));
 				
 				if (weaponItem.position.x >lockedEnemy.position.x)
 				{

@@ -95,6 +95,8 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)(Math.PI / 180.0);
 
+		public const float Rad2Deg = (float)(180.0 / Math.PI);
+
 		public static float Abs(float f) { return Math.Abs(f); }
 
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
