@@ -38,7 +38,7 @@ public class BossController : Singleton<BossController>
 
 	private void Move()
 	{
-		base.transform.position += new Vector3(1f, 0f, 0f) * this.speed * Time.deltaTime;
+		base.transform.position += Vector3.right * this.speed * Time.deltaTime;
 	}
 
 	private void FireBomb(float x, float y)

@@ -81,7 +81,7 @@ public class EnemyController : MonoBehaviour
 	{
 		this.isDead = false;
 		this.CurrentHealth = this.HealthMax;
-		this.BloodSprite.localScale = new Vector3(1f, 1f, 1f);
+		this.BloodSprite.localScale = Vector3.one;
 		this.disPadding = padding;
 		this.MoveSpeed = this.Org_Speed + (float)Singleton<GameManager>.Instance.Stronger * 0.15f;
 		this.CurrentHealth = this.SpawnHealth = this.HealthMax + (float)(20 * (Singleton<GameManager>.Instance.Stronger - 1));

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Parabola : MonoBehaviour {
 	public float Speed = 1.0f;
 	public float G = 1.0f;
-	public Vector3 Target = new Vector3 (0, 0, 0);
+	public Vector3 Target = Vector3.zero;
 
 	float Org_Speed;
 	float m_len = 5.0f;

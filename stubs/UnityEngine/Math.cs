@@ -28,6 +28,8 @@ namespace UnityEngine
 
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 
+		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
+
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
 		public Vector3 normalized { get { float m = magnitude; return m > 1E-05f ? this * (1f / m) : zero; } }
