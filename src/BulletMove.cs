@@ -41,7 +41,7 @@ public class BulletMove : MonoBehaviour
 	{
 		// The speed set here takes effect from the next spawn, so a first spawn uses the inspector
 		// value. For example, with Stronger 3 the speed is Org_Move + 0.5.
-		this.MoveSpeed = this.Org_Move + (float)(Singleton<GameManager>.Instance.Stronger - 1) * 0.25f;
+		this.MoveSpeed = this.Org_Move + (Singleton<GameManager>.Instance.Stronger - 1) * 0.25f;
 		this.isInited = false;
 		this.isDone = false;
 		if (this.isHeroBullet)

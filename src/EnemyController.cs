@@ -83,8 +83,8 @@ public class EnemyController : MonoBehaviour
 		this.CurrentHealth = this.HealthMax;
 		this.BloodSprite.localScale = Vector3.one;
 		this.disPadding = padding;
-		this.MoveSpeed = this.Org_Speed + (float)Singleton<GameManager>.Instance.Stronger * 0.15f;
-		this.CurrentHealth = this.SpawnHealth = this.HealthMax + (float)(20 * (Singleton<GameManager>.Instance.Stronger - 1));
+		this.MoveSpeed = this.Org_Speed + Singleton<GameManager>.Instance.Stronger * 0.15f;
+		this.CurrentHealth = this.SpawnHealth = this.HealthMax + 20 * (Singleton<GameManager>.Instance.Stronger - 1);
 	}
 
 	public void Recycle()

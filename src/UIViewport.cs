@@ -36,7 +36,7 @@ public class UIViewport : MonoBehaviour
 			Vector3 vector2 = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
 			// The rect is in 0..1 viewport units. For example, markers spanning the lower half of
 			// the screen give height 0.5.
-			Rect rect = new Rect(vector.x / (float)Screen.width, vector2.y / (float)Screen.height, (vector2.x - vector.x) / (float)Screen.width, (vector.y - vector2.y) / (float)Screen.height);
+			Rect rect = new Rect(vector.x / Screen.width, vector2.y / Screen.height, (vector2.x - vector.x) / Screen.width, (vector.y - vector2.y) / Screen.height);
 			// Scaling by rect height keeps world units per pixel the same as a full-screen camera
 			// of fullSize. With fullSize 1 and height 0.5, the size is 0.5.
 			float num = this.fullSize * rect.height;
