@@ -165,10 +165,10 @@ public class EnemyController : MonoBehaviour
 		{
 			Singleton<SoundManager>.Instance.PlayPoliceGunSound();
 			// Enemy bullets share HeroPool with hero bullets.
-			Transform transform = PoolManager.Pools["HeroPool"].Spawn(Singleton<EnemyFactory>.Instance.EnemyBullet_Single, this.weaponPoint.position, Quaternion.identity);
+			Transform bullet = PoolManager.Pools["HeroPool"].Spawn(Singleton<EnemyFactory>.Instance.EnemyBullet_Single, this.weaponPoint.position, Quaternion.identity);
 			// Each shot lands within 1.1 units of the weapon target on x and y, which spreads the
 			// fire.
-			transform.GetComponent<BulletMove>().setTraget(this.weaponTarget.position + new Vector3(UnityEngine.Random.Range(-1.1f, 1.1f), UnityEngine.Random.Range(-1.1f, 1.1f), 0f));
+			bullet.GetComponent<BulletMove>().setTraget(this.weaponTarget.position + new Vector3(UnityEngine.Random.Range(-1.1f, 1.1f), UnityEngine.Random.Range(-1.1f, 1.1f), 0f));
 		}
 	}
 }

@@ -44,12 +44,12 @@ public class Parabola : MonoBehaviour {
 		if (m_display == null) {
 			m_display = this.transform;
 		}
-		int temp = 0;
+		int yAngle = 0;
 		if (sign > 0)
 		{
-			temp = 180;
+			yAngle = 180;
 		}
-		m_display.localEulerAngles = new Vector3 (x, temp, 0);
+		m_display.localEulerAngles = new Vector3 (x, yAngle, 0);
 	}
 	
 	// Update is called once per frame

@@ -32,21 +32,21 @@ public class UIViewport : MonoBehaviour
 		{
 			// Screen y grows upward, so topLeft has the larger y and bottomRight gives the rect's
 			// bottom edge.
-			Vector3 vector = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
-			Vector3 vector2 = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
+			Vector3 topLeftPoint = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
+			Vector3 bottomRightPoint = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
 			// The rect is in 0..1 viewport units. For example, markers spanning the lower half of
 			// the screen give height 0.5.
-			Rect rect = new Rect(vector.x / Screen.width, vector2.y / Screen.height, (vector2.x - vector.x) / Screen.width, (vector.y - vector2.y) / Screen.height);
+			Rect rect = new Rect(topLeftPoint.x / Screen.width, bottomRightPoint.y / Screen.height, (bottomRightPoint.x - topLeftPoint.x) / Screen.width, (topLeftPoint.y - bottomRightPoint.y) / Screen.height);
 			// Scaling by rect height keeps world units per pixel the same as a full-screen camera
 			// of fullSize. With fullSize 1 and height 0.5, the size is 0.5.
-			float num = this.fullSize * rect.height;
+			float size = this.fullSize * rect.height;
 			if (rect != this.mCam.rect)
 			{
 				this.mCam.rect = rect;
 			}
-			if (this.mCam.orthographicSize != num)
+			if (this.mCam.orthographicSize != size)
 			{
-				this.mCam.orthographicSize = num;
+				this.mCam.orthographicSize = size;
 			}
 		}
 	}
