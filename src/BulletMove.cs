@@ -2,7 +2,7 @@ using PathologicalGames;
 using UnityEngine;
 
 /// <summary>
-/// The bullet stays idle until setTraget is called. It is recycled when it comes within 0.5 units
+/// The bullet stays idle until setTarget is called. It is recycled when it comes within 0.5 units
 /// of its target or when it hits something.
 /// </summary>
 public class BulletMove : MonoBehaviour
@@ -54,7 +54,7 @@ public class BulletMove : MonoBehaviour
 		}
 	}
 
-	public void setTraget(Vector3 tg)
+	public void setTarget(Vector3 tg)
 	{
 		this.isInited = true;
 		this.BulletTarget = tg;

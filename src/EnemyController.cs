@@ -168,7 +168,7 @@ public class EnemyController : MonoBehaviour
 			Transform bullet = PoolManager.Pools["HeroPool"].Spawn(Singleton<EnemyFactory>.Instance.EnemyBullet_Single, this.weaponPoint.position, Quaternion.identity);
 			// Each shot lands within 1.1 units of the weapon target on x and y, which spreads the
 			// fire.
-			bullet.GetComponent<BulletMove>().setTraget(this.weaponTarget.position + new Vector3(UnityEngine.Random.Range(-1.1f, 1.1f), UnityEngine.Random.Range(-1.1f, 1.1f), 0f));
+			bullet.GetComponent<BulletMove>().setTarget(this.weaponTarget.position + new Vector3(UnityEngine.Random.Range(-1.1f, 1.1f), UnityEngine.Random.Range(-1.1f, 1.1f), 0f));
 		}
 	}
 }

@@ -120,7 +120,7 @@ public class HelperAttack : MonoBehaviour
 		if (h_controller.isActived && isLockedEnemy)
 		{
 			Transform target = PoolManager.Pools ["HeroPool"].Spawn(Bullet,weaponPoint.position,Quaternion.identity);
-			target.GetComponent<BulletMove>().setTraget(weaponTarget.position);
+			target.GetComponent<BulletMove>().setTarget(weaponTarget.position);
 		}
 	}
 

@@ -177,7 +177,7 @@ public class HeroPlayerController : Singleton<HeroPlayerController>
 		{
 			SoundManager.Instance.PlayHeroGunSound(SoundManager.GunSoundType.PistolSound);
 			Transform target = PoolManager.Pools ["HeroPool"].Spawn(Bullet,weaponPoint.position,Quaternion.identity);
-			target.GetComponent<BulletMove>().setTraget(weaponTarget.position);
+			target.GetComponent<BulletMove>().setTarget(weaponTarget.position);
 		}
 	}
 

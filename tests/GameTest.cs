@@ -69,7 +69,7 @@ public abstract class GameTest : System.IDisposable
 	protected static BulletMove Shoot(Transform prefab, Vector3 from, Vector3 to)
 	{
 		BulletMove b = PoolManager.Pools["HeroPool"].Spawn(prefab, from, Quaternion.identity).GetComponent<BulletMove>();
-		b.setTraget(to);
+		b.setTarget(to);
 		return b;
 	}
 
