@@ -4,11 +4,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job (J1-J22), and one for each mended fault (F1-F3).</summary>
+/// <summary>One test a job, and one for each fault mended in the scripts.</summary>
 public class JobTests : GameTest
 {
 	[Fact]
-	public void J01_MenuPlayLoadsGameAndExitQuits()
+	public void MenuPlayLoadsGameAndExitQuits()
 	{
 		Application.LoadLevel("MainScene");
 		GameObject.Find("Play").GetComponent<NGUI_MainSceneButton>().Clicked();
@@ -21,7 +21,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J02_RetryReloadsAndExitGoesToMenu()
+	public void RetryReloadsAndExitGoesToMenu()
 	{
 		Transform hero = Find("Hero");
 		GameManager game = Game;
@@ -39,7 +39,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J03_DragShowsLineMovesAndTurnsHero()
+	public void DragShowsLineMovesAndTurnsHero()
 	{
 		Transform hero = Hero.transform, pos = hero.FindChild("POS");
 		LineRenderer line = hero.FindChild("Liner").GetComponent<LineRenderer>();
@@ -58,7 +58,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J04_HeroLocksAimsAndFires()
+	public void HeroLocksAimsAndFires()
 	{
 		EnemyController enemy = Enemy(2.5f, 1f);
 		PlayUntil(() => Hero.GetLockedEnemy() != null);
@@ -73,7 +73,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J05_BulletsHitAndRecycle()
+	public void BulletsHitAndRecycle()
 	{
 		EnemyController enemy = Enemy(0f, 3f);
 		BulletMove bullet = Shoot(Hero.Bullet, new Vector3(0f, 1f, 0f), new Vector3(0f, 6f, 0f));
@@ -92,7 +92,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J06_EnemiesComeInWaves()
+	public void EnemiesComeInWaves()
 	{
 		EnemyFactory factory = EnemyFactory.Instance;
 		factory.enabled = true;
@@ -111,7 +111,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J07_EnemyChasesAimsAndFires()
+	public void EnemyChasesAimsAndFires()
 	{
 		Hero.enabled = false;
 		EnemyController enemy = Enemy(6f, 0f);
@@ -129,7 +129,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J08_EnemyDamageDeathAndScaling()
+	public void EnemyDamageDeathAndScaling()
 	{
 		EnemyController enemy = Enemy(2.5f, 1f);
 		PlayUntil(() => Hero.GetLockedEnemy() != null);
@@ -150,7 +150,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J09_ScoreRaisesDifficulty()
+	public void ScoreRaisesDifficulty()
 	{
 		Game.addScore(51);
 		Assert.Equal("51", Text("ScoreLabel"));
@@ -158,7 +158,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_HeroDeathEndsTheGame()
+	public void HeroDeathEndsTheGame()
 	{
 		Game.addScore(7);
 		StringWriter log = new StringWriter();
@@ -188,7 +188,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_NamedEventsAddPostRemove()
+	public void NamedEventsAddPostRemove()
 	{
 		object sender = null;
 		EventArgs args = null;
@@ -211,7 +211,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J12_HelperTimerCountsDownAndSpawns()
+	public void HelperTimerCountsDownAndSpawns()
 	{
 		HelperManager.Instance.enabled = true;
 		Scenes.Play(2.05f);
@@ -227,7 +227,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_TouchedHelpersJoinAndFollowTheChain()
+	public void TouchedHelpersJoinAndFollowTheChain()
 	{
 		HelperController first = Helper(0.4f, 0f);
 		Scenes.Play(0.06f);
@@ -242,7 +242,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_HelperFightsAndDies()
+	public void HelperFightsAndDies()
 	{
 		HelperController first = Helper(0.4f, 0f), second = Helper(-0.4f, 0f);
 		Scenes.Play(0.06f);
@@ -265,7 +265,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_ClickLobsABombThatExplodes()
+	public void ClickLobsABombThatExplodes()
 	{
 		Transform boss = Find("Boss");
 		float bossX = boss.position.x;
@@ -288,7 +288,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_CameraEasesTowardHero()
+	public void CameraEasesTowardHero()
 	{
 		Transform camera = Camera.main.transform;
 		Hero.transform.position = new Vector3(1f, 1f, 0f);
@@ -300,7 +300,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J17_OffScreenSignIsHeldAtTheEdge()
+	public void OffScreenSignIsHeldAtTheEdge()
 	{
 		Transform sign = Helper(6f, 0f).sign.transform;
 		Scenes.Play(0.04f);
@@ -312,7 +312,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J18_EffectGoesBackToItsPool()
+	public void EffectGoesBackToItsPool()
 	{
 		Game.ShowBloodEffect(new Vector3(1f, 1f, 0f));
 		ParticleSystem effect = Effect("BloodEffect");
@@ -327,7 +327,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J19_EachCategoryPlaysItsClip()
+	public void EachCategoryPlaysItsClip()
 	{
 		SoundManager sound = SoundManager.Instance;
 		AudioClip[] guns = { sound.PistolGun, sound.ShotGun, sound.SniperGun, sound.AKGun };
@@ -345,7 +345,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J20_ViewportFollowsItsMarkers()
+	public void ViewportFollowsItsMarkers()
 	{
 		Camera ui = Find("UICamera").GetComponent<Camera>();
 		Assert.Equal(0.2222f, ui.rect.x, 3);
@@ -359,7 +359,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J21_SingletonFindsOrMakesItsObject()
+	public void SingletonFindsOrMakesItsObject()
 	{
 		Assert.Same(Find("GameManager").GetComponent<GameManager>(), Game);
 		GameObject named = new GameObject("Probe");
@@ -376,7 +376,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J22_BannerIsHiddenInPlay()
+	public void BannerIsHiddenInPlay()
 	{
 		GoogleMobileADScript.Banner banner = Find("GoogleADMob").GetComponent<GoogleMobileADScript>().GetBanner();
 		Scenes.Play(0.1f);
@@ -386,7 +386,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void F1_SecondHandlerUnderOneNameThroughGameManager()
+	public void SecondHandlerUnderOneNameThroughGameManager()
 	{
 		int calls = 0;
 		Game.AddEventHandler("ScoreAdd", (s, e) => calls++);
@@ -396,7 +396,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void F2_FirstLifeKeepsTheScaledHealth()
+	public void FirstLifeKeepsTheScaledHealth()
 	{
 		Game.Stronger = 3;
 		EnemyController enemy = Enemy(6f, 0f);
@@ -407,7 +407,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void F3_ReusedBombStartsFromTheBossWeapon()
+	public void ReusedBombStartsFromTheBossWeapon()
 	{
 		Scenes.Touch(new Vector3(2f, 0f, 0f), true);
 		EngineHost.Step();
