@@ -42,9 +42,9 @@ public static class Program
 	/// <summary>Drags toward a collectable helper when there is one, else around the centre.</summary>
 	static Vector3 Aim()
 	{
-		foreach (Object o in Object.FindObjectsOfType(typeof(HelperController)))
-			if (((HelperController)o).isHelper && !((HelperController)o).isActived)
-				return ((HelperController)o).transform.position;
+		foreach (HelperController h in Object.FindObjectsOfType(typeof(HelperController)))
+			if (h.isHelper && !h.isActived)
+				return h.transform.position;
 		return new Vector3(2f * Mathf.Cos(Time.time * 0.6f), 1.5f * Mathf.Sin(Time.time * 0.6f), 0f);
 	}
 
